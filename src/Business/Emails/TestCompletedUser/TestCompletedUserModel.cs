@@ -1,0 +1,12 @@
+using Zalrivel.Sitefinity.LMS.Business.Courses.Interfaces;
+using Zalrivel.Sitefinity.LMS.Business.Users;
+
+namespace Zalrivel.Sitefinity.LMS.Business.Emails.TestCompletedUser
+{
+	public class TestCompletedUserModel : EmailModelBase
+	{
+		public ILifecycleCourse Course { get; set; }
+		public UserData User { get; set; }
+		public string UrlToCertificateDownload { get; set; }
+	}
+}

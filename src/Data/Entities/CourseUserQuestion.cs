@@ -1,0 +1,16 @@
+using Zalrivel.Sitefinity.Utils.Data.Entities;
+
+
+namespace Zalrivel.Sitefinity.LMS.Data.Entities
+{
+	public class CourseUserQuestion : Entity
+	{
+		public string Summary { get; set; }
+		public string FreeTextAnswer { get; set; }
+		public bool IsMultipleChoice { get; set; }
+		public int Order { get; set; }
+		public decimal Points { get; set; }
+		public decimal? PointsEarned { get; set; }
+		public string ActualAnswer { get; set; }
+	}
+}

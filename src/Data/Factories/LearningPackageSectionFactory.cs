@@ -1,0 +1,21 @@
+using Zalrivel.Sitefinity.LMS.Data.Entities;
+using Zalrivel.Sitefinity.LMS.Data.Factories.Interfaces;
+using Zalrivel.Sitefinity.Utils.Data.Interfaces;
+using System;
+using Telerik.Sitefinity.Model;
+
+namespace Zalrivel.Sitefinity.LMS.Data.Factories
+{
+    /// <summary>
+    /// Maps a learning-package section with its localized content and position.
+    /// </summary>
+    public class LearningPackageSectionFactory : Utils.Data.EntityFactory<LearningPackageSection>, ILearningPackageSectionFactory
+    {
+        protected override void LoadFields(LearningPackageSection entity, IDynamicContentWrapper content)
+        {
+            entity.Content = (string)content.GetValue<Lstring>("Content");
+            // Order is rounded to the nearest even int; values outside the int range throw.
+            entity.Order = Convert.ToInt32(content.GetValue<decimal>("Order"));
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using Zalrivel.Sitefinity.LMS.Data.Entities;
+using Zalrivel.Sitefinity.Utils.Data.Entities.Enums;
+
+namespace Zalrivel.Sitefinity.LMS.Service.Interfaces
+{
+    public interface ICategoryManager
+    {
+        /// <summary>
+        /// Looks a category up by its title rather than by id.
+        /// </summary>
+        Category GetCategoryWithTitle(string title);
+    }
+}
