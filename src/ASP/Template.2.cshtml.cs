@@ -10,10 +10,7 @@ namespace ASP
     using System.Web.Mvc;
     using System.Web.Mvc.Ajax;
     using System.Web.Mvc.Html;
-    using System.Web.Optimization;
     using System.Web.Routing;
-    using Telerik.Sitefinity;
-    using Telerik.Sitefinity.Web.UI;
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]
     [System.Web.WebPages.PageVirtualPathAttribute("~/Business/Emails/TestCompletedUser/Template.cshtml")]

@@ -30,7 +30,6 @@ namespace ASP
     #line hidden
     
     #line 2 "..\..\Mvc\Views/Shared/_NavTreePartial.cshtml"
-    using Telerik.Sitefinity.Mvc.Proxy;
     
     #line default
     #line hidden

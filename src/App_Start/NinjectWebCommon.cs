@@ -3,7 +3,6 @@ using Ninject;
 using Ninject.Extensions.Conventions;
 using Ninject.Modules;
 using Ninject.Web.Common;
-using Zalrivel.Sitefinity.Utils.ModuleInit;
 using System;
 using System.Web;
 using WebActivatorEx;

@@ -1,15 +1,17 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using Zalrivel.Sitefinity.LMS.Data.Entities;
 using Zalrivel.Sitefinity.LMS.Data.Factories.Interfaces;
 using Zalrivel.Sitefinity.LMS.Data.Interfaces;
 using Zalrivel.Sitefinity.Utils.Data.Interfaces;
 using Zalrivel.Sitefinity.Utils.Data.Repositories;
+using Telerik.Sitefinity.GenericContent.Model;
 
 namespace Zalrivel.Sitefinity.LMS.Data
 {
     /// <summary>
-    /// Repository for the LMS category dynamic type; only the content type is specialised here, all
-    /// querying comes from the base repository.
+    /// Repository for the LMS category dynamic type.
     /// </summary>
     public class CategoryRepository : Repository<Category>, ICategoryRepository
     {
@@ -32,6 +34,19 @@ namespace Zalrivel.Sitefinity.LMS.Data
         public override Type Type
         {
             get { return _contentTypes.CategoryType; }
+        }
+
+        /// <summary>
+        /// Returns the live, visible categories whose title equals the given title; the titles are
+        /// compared on the built entities, and no match gives an empty list, never null.
+        /// </summary>
+        public IList<Category> FindByTitle(string title)
+        {
+            var content = Data.Where(x => x.Visible && x.Status == ContentLifecycleStatus.Live);
+
+            return _factories.CategoryFactory.BuildList(content)
+                .Where(x => x.Title == title)
+                .ToList();
         }
 
         #endregion

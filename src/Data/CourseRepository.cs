@@ -7,11 +7,11 @@ using Zalrivel.Sitefinity.LMS.Data.Interfaces;
 using Zalrivel.Sitefinity.LMS.Data.RepoArgs;
 using Zalrivel.Sitefinity.Utils.Data.Interfaces;
 using Zalrivel.Sitefinity.Utils.Data.Repositories;
-using Telerik.OpenAccess;
-using Telerik.Sitefinity.Data.Linq.Dynamic;
 using Telerik.Sitefinity.DynamicModules.Model;
+using Telerik.Sitefinity.GenericContent.Model;
 using Telerik.Sitefinity.Libraries.Model;
 using Telerik.Sitefinity.Model;
+using Telerik.Sitefinity.RelatedData;
 
 namespace Zalrivel.Sitefinity.LMS.Data
 {
@@ -46,6 +46,49 @@ namespace Zalrivel.Sitefinity.LMS.Data
         public override Type Type
         { 
             get { return _contentTypes.CourseType; }
+        }
+
+        /// <summary>
+        /// Live, visible courses of the category (courses are children of their category), within
+        /// their release and termination dates, then narrowed by the post filters. A null
+        /// argument value leaves that filter off, and so does a null date on the course.
+        /// </summary>
+        public IList<Course> GetCourses(CourseRepoArgs args)
+        {
+            var query = Data.Where(x => x.Status == ContentLifecycleStatus.Live && x.Visible);
+
+            if (args.CategoryId.HasValue)
+            {
+                var categoryId = args.CategoryId.Value;
+                query = query.Where(x => x.SystemParentId == categoryId);
+            }
+
+            // The date fields are read in memory, because GetValue does not translate to a query.
+            IEnumerable<DynamicContent> items = query.ToList();
+
+            if (args.MaxReleaseDate.HasValue)
+            {
+                var maxReleaseDate = args.MaxReleaseDate.Value;
+                items = items.Where(x =>
+                {
+                    var releaseDate = x.GetValue<DateTime?>("ReleaseDate");
+                    return !releaseDate.HasValue || releaseDate.Value <= maxReleaseDate;
+                });
+            }
+
+            if (args.MinTerminationDate.HasValue)
+            {
+                var minTerminationDate = args.MinTerminationDate.Value;
+                items = items.Where(x =>
+                {
+                    var terminationDate = x.GetValue<DateTime?>("TerminationDate");
+                    return !terminationDate.HasValue || terminationDate.Value >= minTerminationDate;
+                });
+            }
+
+            var list = ApplyPostFilters(items.ToList(), args);
+
+            return _factories.CourseFactory.BuildList(list);
         }
 
         public Course FindById(Guid courseId)

@@ -4,8 +4,8 @@ using Zalrivel.Sitefinity.LMS.Data.Interfaces;
 using Zalrivel.Sitefinity.Utils.Data.Interfaces;
 using Zalrivel.Sitefinity.Utils.Data.Repositories;
 using System;
+using System.Collections.Generic;
 using System.Linq;
-using Telerik.Sitefinity.DynamicModules.Builder;
 using Telerik.Sitefinity.GenericContent.Model;
 using Telerik.Sitefinity.Model;
 
@@ -112,6 +112,48 @@ namespace Zalrivel.Sitefinity.LMS.Data
             return _factories
                 .CourseUserContentPageFactory.BuildList(content)
                 .FirstOrDefault();
+        }
+
+        /// <summary>
+        /// Returns the live, visible pages under the given course user subsection master id,
+        /// ordered by Order; an unknown id yields an empty list.
+        /// </summary>
+        public IList<CourseUserContentPage> FindByCourseUserSubsectionId(Guid courseUserSubsectionMasterId)
+        {
+            var content = Data.Where(x => x.SystemParentId == courseUserSubsectionMasterId && x.Visible && x.Status == ContentLifecycleStatus.Live);
+
+            return _factories.CourseUserContentPageFactory.BuildList(content).OrderBy(x => x.Order).ToList();
+        }
+
+        /// <summary>
+        /// Counts the pages of every subsection of every section of one learner's course, all of
+        /// them or the completed ones only.
+        /// </summary>
+        public int GetCountForCourseUser(Guid courseUserMasterId, bool completedOnly)
+        {
+            // Pages hang under subsections, which hang under the sections of the course user; the
+            // original content id of each live item is the master id its children hang under.
+            var sectionIds = DynamicModuleManager.GetDataItems(_contentTypes.CourseUserSectionType)
+                .Where(x => x.SystemParentId == courseUserMasterId && x.Visible && x.Status == ContentLifecycleStatus.Live)
+                .Select(x => x.OriginalContentId)
+                .ToList();
+
+            var subsectionIds = sectionIds
+                .SelectMany(sectionId => DynamicModuleManager.GetDataItems(_contentTypes.CourseUserSubsectionType)
+                    .Where(x => x.SystemParentId == sectionId && x.Visible && x.Status == ContentLifecycleStatus.Live)
+                    .Select(x => x.OriginalContentId)
+                    .ToList())
+                .ToList();
+
+            return subsectionIds.Sum(subsectionId => GetCountForCourseUserSubsection(subsectionId, completedOnly));
+        }
+
+        /// <summary>
+        /// Counts the pages of one subsection, all of them or the completed ones only.
+        /// </summary>
+        public int GetCountForCourseUserSubsection(Guid courseUserSubsectionId, bool completedOnly)
+        {
+            return FindByCourseUserSubsectionId(courseUserSubsectionId).Count(x => !completedOnly || x.Completed);
         }
     }
 }

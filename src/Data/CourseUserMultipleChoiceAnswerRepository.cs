@@ -4,7 +4,9 @@ using Zalrivel.Sitefinity.LMS.Data.Interfaces;
 using Zalrivel.Sitefinity.Utils.Data.Interfaces;
 using Zalrivel.Sitefinity.Utils.Data.Repositories;
 using System;
-using Telerik.Sitefinity.DynamicModules.Builder;
+using System.Collections.Generic;
+using System.Linq;
+using Telerik.Sitefinity.GenericContent.Model;
 
 namespace Zalrivel.Sitefinity.LMS.Data
 {
@@ -92,6 +94,17 @@ namespace Zalrivel.Sitefinity.LMS.Data
             content.SetValue("Selected", answer.Selected);
             
             Publish(content);
+        }
+
+        /// <summary>
+        /// Returns the live, visible answers under the given course user question master id,
+        /// ordered by Order; an unknown id yields an empty list.
+        /// </summary>
+        public IList<CourseUserMultipleChoiceAnswer> FindByCourseUserQuestionId(Guid courseUserQuestionMasterId)
+        {
+            var content = Data.Where(x => x.SystemParentId == courseUserQuestionMasterId && x.Visible && x.Status == ContentLifecycleStatus.Live);
+
+            return _factories.CourseUserMultipleChoiceAnswerFactory.BuildList(content).OrderBy(x => x.Order).ToList();
         }
     }
 }

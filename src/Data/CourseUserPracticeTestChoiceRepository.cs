@@ -1,9 +1,12 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using Zalrivel.Sitefinity.LMS.Data.Entities;
 using Zalrivel.Sitefinity.LMS.Data.Factories.Interfaces;
 using Zalrivel.Sitefinity.LMS.Data.Interfaces;
 using Zalrivel.Sitefinity.Utils.Data.Interfaces;
 using Zalrivel.Sitefinity.Utils.Data.Repositories;
+using Telerik.Sitefinity.GenericContent.Model;
 
 namespace Zalrivel.Sitefinity.LMS.Data
 {
@@ -78,6 +81,17 @@ namespace Zalrivel.Sitefinity.LMS.Data
             item.SetValue("IsCorrect", choice.IsCorrect);
             item.SetValue("Selected", choice.Selected);
             Publish(item);
+        }
+
+        /// <summary>
+        /// Returns the live, visible choices under the given course user practice test question
+        /// master id, ordered by Order; an unknown id yields an empty list.
+        /// </summary>
+        public IList<CourseUserPracticeTestChoice> FindByCourseUserPracticeTestQuestionId(Guid cuPracticeTestQuestionMasterId)
+        {
+            var content = Data.Where(x => x.SystemParentId == cuPracticeTestQuestionMasterId && x.Visible && x.Status == ContentLifecycleStatus.Live);
+
+            return _factories.CourseUserPracticeTestChoiceFactory.BuildList(content).OrderBy(x => x.Order).ToList();
         }
 
         #endregion

@@ -1,9 +1,12 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using Zalrivel.Sitefinity.LMS.Data.Entities;
 using Zalrivel.Sitefinity.LMS.Data.Factories.Interfaces;
 using Zalrivel.Sitefinity.LMS.Data.Interfaces;
 using Zalrivel.Sitefinity.Utils.Data.Interfaces;
 using Zalrivel.Sitefinity.Utils.Data.Repositories;
+using Telerik.Sitefinity.GenericContent.Model;
 
 namespace Zalrivel.Sitefinity.LMS.Data
 {
@@ -77,6 +80,17 @@ namespace Zalrivel.Sitefinity.LMS.Data
 
             // publish
             Publish(item);
+        }
+
+        /// <summary>
+        /// Returns the live, visible groups under the given course user subsection master id,
+        /// ordered by Order, which is the navigation order; an unknown id yields an empty list.
+        /// </summary>
+        public IList<CourseUserPracticeTestGroup> FindByCourseUserSubsectionId(Guid courseUserSubsectionMasterId)
+        {
+            var content = Data.Where(x => x.SystemParentId == courseUserSubsectionMasterId && x.Visible && x.Status == ContentLifecycleStatus.Live);
+
+            return _factories.CourseUserPracticeTestGroupFactory.BuildList(content).OrderBy(x => x.Order).ToList();
         }
 
         #endregion

@@ -1,9 +1,12 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using Zalrivel.Sitefinity.LMS.Data.Entities;
 using Zalrivel.Sitefinity.LMS.Data.Factories.Interfaces;
 using Zalrivel.Sitefinity.LMS.Data.Interfaces;
 using Zalrivel.Sitefinity.Utils.Data.Interfaces;
 using Zalrivel.Sitefinity.Utils.Data.Repositories;
+using Telerik.Sitefinity.GenericContent.Model;
 
 namespace Zalrivel.Sitefinity.LMS.Data
 {
@@ -74,6 +77,17 @@ namespace Zalrivel.Sitefinity.LMS.Data
 
             // publish
             Publish(item);
+        }
+
+        /// <summary>
+        /// Returns the live, visible questions under the given course user practice test group
+        /// master id, ordered by Order; an unknown id yields an empty list.
+        /// </summary>
+        public IList<CourseUserPracticeTestQuestion> FindByCourseUserPracticeTestGroupId(Guid courseUserPracticeTestGroupMasterId)
+        {
+            var content = Data.Where(x => x.SystemParentId == courseUserPracticeTestGroupMasterId && x.Visible && x.Status == ContentLifecycleStatus.Live);
+
+            return _factories.CourseUserPracticeTestQuestionFactory.BuildList(content).OrderBy(x => x.Order).ToList();
         }
 
         #endregion

@@ -1,9 +1,12 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using Zalrivel.Sitefinity.LMS.Data.Entities;
 using Zalrivel.Sitefinity.LMS.Data.Factories.Interfaces;
 using Zalrivel.Sitefinity.LMS.Data.Interfaces;
 using Zalrivel.Sitefinity.Utils.Data.Interfaces;
 using Zalrivel.Sitefinity.Utils.Data.Repositories;
+using Telerik.Sitefinity.GenericContent.Model;
 
 namespace Zalrivel.Sitefinity.LMS.Data
 {
@@ -82,6 +85,17 @@ namespace Zalrivel.Sitefinity.LMS.Data
             content.SetValue("Content", questionGroup.Content);
 
             Publish(content);
+        }
+
+        /// <summary>
+        /// Returns the live, visible question groups under the given course user master id, ordered
+        /// by Order; groups with the same Order keep the order in which they are stored.
+        /// </summary>
+        public IList<CourseUserQuestionGroup> FindByCourseUserId(Guid courseUserMasterId)
+        {
+            var content = Data.Where(x => x.SystemParentId == courseUserMasterId && x.Visible && x.Status == ContentLifecycleStatus.Live);
+
+            return _factories.CourseUserQuestionGroupFactory.BuildList(content).OrderBy(x => x.Order).ToList();
         }
     }
 }

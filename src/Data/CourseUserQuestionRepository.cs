@@ -4,7 +4,9 @@ using Zalrivel.Sitefinity.LMS.Data.Interfaces;
 using Zalrivel.Sitefinity.Utils.Data.Interfaces;
 using Zalrivel.Sitefinity.Utils.Data.Repositories;
 using System;
-using Telerik.Sitefinity.DynamicModules.Builder;
+using System.Collections.Generic;
+using System.Linq;
+using Telerik.Sitefinity.GenericContent.Model;
 
 namespace Zalrivel.Sitefinity.LMS.Data
 {
@@ -100,6 +102,17 @@ namespace Zalrivel.Sitefinity.LMS.Data
             content.SetValue("ActualAnswer", question.ActualAnswer);
 
             Publish(content);
+        }
+
+        /// <summary>
+        /// Returns the live, visible questions under the given course user question group master
+        /// id, ordered by Order; an unknown id yields an empty list.
+        /// </summary>
+        public IList<CourseUserQuestion> FindByCourseUserQuestionGroupId(Guid courseUserQuestionGroupMasterId)
+        {
+            var content = Data.Where(x => x.SystemParentId == courseUserQuestionGroupMasterId && x.Visible && x.Status == ContentLifecycleStatus.Live);
+
+            return _factories.CourseUserQuestionFactory.BuildList(content).OrderBy(x => x.Order).ToList();
         }
     }
 }

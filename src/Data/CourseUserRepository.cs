@@ -5,9 +5,9 @@ using Zalrivel.Sitefinity.Utils.Data.Interfaces;
 using Zalrivel.Sitefinity.Utils.Data.Repositories;
 using System;
 using System.Linq;
-using Telerik.Sitefinity.DynamicModules.Builder;
 using Telerik.Sitefinity.GenericContent.Model;
 using Telerik.Sitefinity.Libraries.Model;
+using Telerik.Sitefinity.Model;
 
 namespace Zalrivel.Sitefinity.LMS.Data
 {
@@ -40,6 +40,24 @@ namespace Zalrivel.Sitefinity.LMS.Data
             var content = this.Data
                 .Where(x => x.OriginalContentId == courseUserId)
                 .Where(x => x.Visible && x.Status == ContentLifecycleStatus.Live);
+
+            return _factories.CourseUserFactory
+                .BuildList(content)
+                .FirstOrDefault();
+        }
+
+        /// <summary>
+        /// Finds the live, visible enrolment of the user under the course with the given master id;
+        /// returns null when the user is not registered. The user id is compared in memory, because
+        /// GetValue does not translate to a query.
+        /// </summary>
+        public CourseUser FindByCourseIdAndRegisteredUserId(Guid courseId, Guid userId)
+        {
+            var content = this.Data
+                .Where(x => x.SystemParentId == courseId)
+                .Where(x => x.Visible && x.Status == ContentLifecycleStatus.Live)
+                .ToList()
+                .Where(x => x.GetValue<Guid>("UserId") == userId);
 
             return _factories.CourseUserFactory
                 .BuildList(content)

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Zalrivel.Sitefinity.LMS.Data.Entities;
 using Zalrivel.Sitefinity.LMS.Data.Factories.Interfaces;
@@ -6,6 +7,7 @@ using Zalrivel.Sitefinity.LMS.Data.Interfaces;
 using Zalrivel.Sitefinity.Utils.Data.Interfaces;
 using Zalrivel.Sitefinity.Utils.Data.Repositories;
 using Telerik.Sitefinity.Libraries.Model;
+using Telerik.Sitefinity.GenericContent.Model;
 
 namespace Zalrivel.Sitefinity.LMS.Data
 {
@@ -140,6 +142,25 @@ namespace Zalrivel.Sitefinity.LMS.Data
             var contents = Data.Where(x => x.OriginalContentId == masterId && x.Visible && x.Status == Telerik.Sitefinity.GenericContent.Model.ContentLifecycleStatus.Live);
 
             return _factories.CourseUserSectionFactory.BuildList(contents).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// Returns the live, visible sections under the given course user master id, ordered by
+        /// Order; an unknown id yields an empty list.
+        /// </summary>
+        public IList<CourseUserSection> FindByCourseUserId(Guid courseUserId)
+        {
+            var content = Data.Where(x => x.SystemParentId == courseUserId && x.Visible && x.Status == ContentLifecycleStatus.Live);
+
+            return _factories.CourseUserSectionFactory.BuildList(content).OrderBy(x => x.Order).ToList();
+        }
+
+        /// <summary>
+        /// Counts the sections of one learner's course, all of them or the completed ones only.
+        /// </summary>
+        public int GetCountForCourseUser(Guid courseUserId, bool completedOnly)
+        {
+            return FindByCourseUserId(courseUserId).Count(x => !completedOnly || x.Completed);
         }
     }
 }

@@ -4,8 +4,8 @@ using Zalrivel.Sitefinity.LMS.Data.Interfaces;
 using Zalrivel.Sitefinity.Utils.Data.Interfaces;
 using Zalrivel.Sitefinity.Utils.Data.Repositories;
 using System;
+using System.Collections.Generic;
 using System.Linq;
-using Telerik.Sitefinity.DynamicModules.Builder;
 using Telerik.Sitefinity.GenericContent.Model;
 using Telerik.Sitefinity.Model;
 
@@ -108,6 +108,41 @@ namespace Zalrivel.Sitefinity.LMS.Data
             return _factories
                 .CourseUserSubsectionFactory.BuildList(content)
                 .FirstOrDefault();
+        }
+
+        /// <summary>
+        /// Returns the live, visible subsections under the given course user section master id,
+        /// ordered by Order; an unknown id yields an empty list.
+        /// </summary>
+        public IList<CourseUserSubsection> FindByCourseUserSectionId(Guid courseUserSectionId)
+        {
+            var content = Data.Where(x => x.SystemParentId == courseUserSectionId && x.Visible && x.Status == ContentLifecycleStatus.Live);
+
+            return _factories.CourseUserSubsectionFactory.BuildList(content).OrderBy(x => x.Order).ToList();
+        }
+
+        /// <summary>
+        /// Counts the subsections of every section of one learner's course, all of them or the
+        /// completed ones only.
+        /// </summary>
+        public int GetCountForCourseUser(Guid courseUserId, bool completedOnly)
+        {
+            // The sections are the live, visible children of the course user; the original content
+            // id of each is the master id its subsections hang under.
+            var sectionIds = DynamicModuleManager.GetDataItems(_contentTypes.CourseUserSectionType)
+                .Where(x => x.SystemParentId == courseUserId && x.Visible && x.Status == ContentLifecycleStatus.Live)
+                .Select(x => x.OriginalContentId)
+                .ToList();
+
+            return sectionIds.Sum(sectionId => GetCountForCourseUserSection(sectionId, completedOnly));
+        }
+
+        /// <summary>
+        /// Counts the subsections of one section, all of them or the completed ones only.
+        /// </summary>
+        public int GetCountForCourseUserSection(Guid courseUserSectionId, bool completedOnly)
+        {
+            return FindByCourseUserSectionId(courseUserSectionId).Count(x => !completedOnly || x.Completed);
         }
     }
 }

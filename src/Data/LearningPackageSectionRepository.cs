@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Zalrivel.Sitefinity.LMS.Data.Entities;
 using Zalrivel.Sitefinity.LMS.Data.Factories.Interfaces;
@@ -7,6 +8,7 @@ using Zalrivel.Sitefinity.Utils.Data.Interfaces;
 using Zalrivel.Sitefinity.Utils.Data.Repositories;
 using Telerik.Sitefinity.Libraries.Model;
 using Telerik.Sitefinity.RelatedData;
+using Telerik.Sitefinity.GenericContent.Model;
 
 namespace Zalrivel.Sitefinity.LMS.Data
 {
@@ -42,6 +44,17 @@ namespace Zalrivel.Sitefinity.LMS.Data
             }
 
             return section.GetRelatedItems<Image>("HeaderImage").FirstOrDefault();
+        }
+
+        /// <summary>
+        /// Returns the live, visible sections under the given learning package master id, ordered
+        /// by Order; an unknown id yields an empty list.
+        /// </summary>
+        public IList<LearningPackageSection> FindByLearningPackageId(Guid learningPackageId)
+        {
+            var content = Data.Where(x => x.SystemParentId == learningPackageId && x.Visible && x.Status == ContentLifecycleStatus.Live);
+
+            return _factories.LearningPackageSectionFactory.BuildList(content).OrderBy(x => x.Order).ToList();
         }
     }
 }

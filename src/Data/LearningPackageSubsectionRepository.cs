@@ -1,15 +1,18 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using Zalrivel.Sitefinity.LMS.Data.Entities;
 using Zalrivel.Sitefinity.LMS.Data.Factories.Interfaces;
 using Zalrivel.Sitefinity.LMS.Data.Interfaces;
 using Zalrivel.Sitefinity.Utils.Data.Interfaces;
 using Zalrivel.Sitefinity.Utils.Data.Repositories;
+using Telerik.Sitefinity.GenericContent.Model;
 
 namespace Zalrivel.Sitefinity.LMS.Data
 {
     /// <summary>
-    /// Repository for learning package subsections; it only binds the subsection content type on
-    /// top of the base repository.
+    /// Repository for learning package subsections, which are stored as children of a learning
+    /// package section.
     /// </summary>
     public class LearningPackageSubsectionRepository : Repository<LearningPackageSubsection>, ILearningPackageSubsectionRepository
     {
@@ -23,5 +26,16 @@ namespace Zalrivel.Sitefinity.LMS.Data
         }
 
         public override Type Type => _contentTypes.LearningPackageSubsectionType;
+
+        /// <summary>
+        /// Returns the live, visible subsections under the given learning package section master
+        /// id, ordered by Order; an unknown id yields an empty list.
+        /// </summary>
+        public IList<LearningPackageSubsection> FindByLearningPackageSectionId(Guid sectionId)
+        {
+            var content = Data.Where(x => x.SystemParentId == sectionId && x.Visible && x.Status == ContentLifecycleStatus.Live);
+
+            return _factories.LearningPackageSubsectionFactory.BuildList(content).OrderBy(x => x.Order).ToList();
+        }
     }
 }

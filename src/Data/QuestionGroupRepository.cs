@@ -1,15 +1,17 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using Zalrivel.Sitefinity.LMS.Data.Entities;
 using Zalrivel.Sitefinity.LMS.Data.Factories.Interfaces;
 using Zalrivel.Sitefinity.LMS.Data.Interfaces;
 using Zalrivel.Sitefinity.Utils.Data.Interfaces;
 using Zalrivel.Sitefinity.Utils.Data.Repositories;
+using Telerik.Sitefinity.GenericContent.Model;
 
 namespace Zalrivel.Sitefinity.LMS.Data
 {
     /// <summary>
-    /// Repository for question groups; it only binds the question group content type on top of the
-    /// base repository.
+    /// Repository for question groups, which are stored as children of a test group.
     /// </summary>
     public class QuestionGroupRepository : Repository<QuestionGroup>, IQuestionGroupRepository
     {
@@ -23,5 +25,16 @@ namespace Zalrivel.Sitefinity.LMS.Data
         }
 
         public override Type Type => _contentTypes.QuestionGroupType;
+
+        /// <summary>
+        /// Returns the live, visible question groups under the given test group master id, ordered
+        /// by Order; an unknown id yields an empty list.
+        /// </summary>
+        public IList<QuestionGroup> FindByTestGroupId(Guid testGroupMasterId)
+        {
+            var content = Data.Where(x => x.SystemParentId == testGroupMasterId && x.Visible && x.Status == ContentLifecycleStatus.Live);
+
+            return _factories.QuestionGroupFactory.BuildList(content).OrderBy(x => x.Order).ToList();
+        }
     }
 }

@@ -76,10 +76,4 @@ namespace Zalrivel.Sitefinity.LMS.Business.Courses
             }
         }
     }
-
-    public class FreeTextAnswer
-    {
-        public Guid CourseUserQuestionMasterId { get; set; }
-        public string Answer { get; set; }
-    }
 }

@@ -1,5 +1,4 @@
 using Zalrivel.Sitefinity.LMS.Data.Entities;
-using Zalrivel.Sitefinity.Utils.Data.Entities.Enums;
 
 namespace Zalrivel.Sitefinity.LMS.Service.Interfaces
 {

@@ -1,0 +1,12 @@
+using Zalrivel.Sitefinity.LMS.Data.Entities;
+using Zalrivel.Sitefinity.Utils.Data.Interfaces;
+
+namespace Zalrivel.Sitefinity.LMS.Data.Factories.Interfaces
+{
+  /// <summary>
+  /// Builds course user section entities from dynamic content items.
+  /// </summary>
+  public interface ICourseUserSectionFactory : IEntityFactory<CourseUserSection>
+  {
+  }
+}
