@@ -3,6 +3,8 @@ using System.Web;
 using System.Web.Mvc;
 using System.Web.WebPages;
 
+[assembly: WebActivatorEx.PostApplicationStartMethod(typeof(Zalrivel.Sitefinity.LMS.RazorGeneratorMvcStart), "Start")]
+
 namespace Zalrivel.Sitefinity.LMS
 {
     public static class RazorGeneratorMvcStart

@@ -1,7 +1,8 @@
 // Stand-in for the host CMS (Sitefinity), which no registry serves: the dynamic module manager,
 // kept in memory and loaded from a content file (JSON) that the setting HostStandIn.ContentFile
-// names, and the resolution of dynamic type names to runtime types. Changes apply at once and
-// last as long as the process; SaveChanges has nothing left to write.
+// (or the environment variable HOST_STANDIN_CONTENT_FILE) names, and the resolution of dynamic
+// type names to runtime types. Changes apply at once and last as long as the process;
+// SaveChanges has nothing left to write.
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -40,7 +41,7 @@ namespace Telerik.Sitefinity.DynamicModules
 
         /// <summary>
         /// The one manager of the process, loaded on first use from the content file that the
-        /// setting names (relative to the application folder).
+        /// environment variable or else the setting names (relative to the application folder).
         /// </summary>
         public static DynamicModuleManager GetManager()
         {
@@ -48,7 +49,7 @@ namespace Telerik.Sitefinity.DynamicModules
             {
                 if (_manager == null)
                 {
-                    var path = ConfigurationManager.AppSettings[ContentFileSetting];
+                    var path = Environment.GetEnvironmentVariable("HOST_STANDIN_CONTENT_FILE") ?? ConfigurationManager.AppSettings[ContentFileSetting];
                     if (string.IsNullOrEmpty(path))
                         throw new ConfigurationErrorsException("The setting " + ContentFileSetting + " names no content file.");
                     LoadContent(Path.Combine(HttpRuntime.AppDomainAppPath ?? AppDomain.CurrentDomain.BaseDirectory, path));

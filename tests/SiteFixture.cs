@@ -1,0 +1,85 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Http;
+using System.Threading;
+using Xunit;
+
+namespace Zalrivel.Sitefinity.LMS.Tests
+{
+    /// <summary>
+    /// Starts the example site as the README does (example/run), over tests/content.json, once
+    /// for all tests of the "site" collection, and stops it afterwards.
+    /// </summary>
+    public class SiteFixture : IDisposable
+    {
+        public const int Port = 8095;
+        private readonly Process _site;
+
+        public SiteFixture()
+        {
+            var root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../.."));
+            var start = new ProcessStartInfo("bash", Path.Combine(root, "example/run")) { UseShellExecute = false };
+            start.EnvironmentVariables["PORT"] = Port.ToString();
+            start.EnvironmentVariables["HOST_STANDIN_CONTENT_FILE"] = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "content.json");
+            _site = Process.Start(start);
+
+            var deadline = DateTime.Now.AddMinutes(3);
+            while (true)
+            {
+                try
+                {
+                    // The first widget request compiles the views, so it waits for that too.
+                    if (Get("Index?design=true", null).StatusCode == HttpStatusCode.OK)
+                        return;
+                }
+                catch (HttpRequestException)
+                {
+                }
+                if (DateTime.Now > deadline || _site.HasExited)
+                {
+                    Dispose();
+                    throw new InvalidOperationException("The example site did not start.");
+                }
+                Thread.Sleep(1000);
+            }
+        }
+
+        public HttpResponseMessage Get(string path, string user)
+        {
+            return Send(new HttpRequestMessage(HttpMethod.Get, path), user);
+        }
+
+        public HttpResponseMessage Send(HttpRequestMessage request, string user)
+        {
+            using (var client = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false, UseCookies = false }))
+            {
+                client.BaseAddress = new Uri("http://127.0.0.1:" + Port + "/");
+                client.Timeout = TimeSpan.FromMinutes(2);
+                if (user != null)
+                    request.Headers.Add("Cookie", "StandInUser=" + user);
+                return client.SendAsync(request).GetAwaiter().GetResult();
+            }
+        }
+
+        public string GetText(string path, string user)
+        {
+            var response = Get(path, user);
+            Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+            return response.Content.ReadAsStringAsync().Result;
+        }
+
+        public void Dispose()
+        {
+            // TERM lets the start script stop the servers it started.
+            Process.Start("kill", "-TERM " + _site.Id).WaitForExit();
+            _site.WaitForExit(30000);
+        }
+    }
+
+    [CollectionDefinition("site")]
+    public class SiteCollection : ICollectionFixture<SiteFixture>
+    {
+    }
+}
