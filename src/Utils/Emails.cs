@@ -1,5 +1,5 @@
-// Zalrivel.Sitefinity.Utils: embedded resources, templated e-mails and PDF forms. Written from the
-// widget's calls.
+// Zalrivel.Sitefinity.Utils: embedded resources and templated e-mails. Written from the widget's
+// calls.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -7,7 +7,6 @@ using System.Reflection;
 using Zalrivel.Sitefinity.Utils.Emails;
 using Zalrivel.Sitefinity.Utils.Emails.Interfaces;
 using Zalrivel.Sitefinity.Utils.Files.Interfaces;
-using Zalrivel.Sitefinity.Utils.Pdf.Interfaces;
 
 namespace Zalrivel.Sitefinity.Utils.Files
 {
@@ -82,27 +81,5 @@ namespace Zalrivel.Sitefinity.Utils.Emails.Interfaces
         /// Renders the template with the model and sends it to the addresses.
         /// </summary>
         void SendTemplateEmail(EmbeddedTemplateEmailArgs args, object model);
-    }
-}
-
-namespace Zalrivel.Sitefinity.Utils.Pdf
-{
-    public class FormFiller : IFormFiller
-    {
-        public MemoryStream FillForm(Stream pdf, IDictionary<string, string> fields)
-        {
-            throw new NotSupportedException("Filling PDF forms is not written yet.");
-        }
-    }
-}
-
-namespace Zalrivel.Sitefinity.Utils.Pdf.Interfaces
-{
-    public interface IFormFiller
-    {
-        /// <summary>
-        /// Fills the form fields named by the keys and returns the filled PDF as a new stream.
-        /// </summary>
-        MemoryStream FillForm(Stream pdf, IDictionary<string, string> fields);
     }
 }
