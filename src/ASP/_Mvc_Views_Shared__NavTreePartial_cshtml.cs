@@ -82,7 +82,7 @@ WriteLiteral("                        <a");
 WriteAttribute("href", Tuple.Create(" href=\"", 435), Tuple.Create("\"", 698)
             
             #line 10 "..\..\Mvc\Views/Shared/_NavTreePartial.cshtml"
-                 , Tuple.Create(Tuple.Create("", 442), Tuple.Create<System.Object, System.Int32>(Url.Action("Course", new { courseMasterId = Model.Course.Course.MasterId, courseUserSectionId = section.Location.CourseUserSectionId }), 442), false)
+                 , Tuple.Create(Tuple.Create("", 442), Tuple.Create<System.Object, System.Int32>(Url.Action("Course", new { courseId = Model.Course.Course.MasterId, courseUserSectionId = section.Location.CourseUserSectionId }), 442), false)
             );
 
 WriteLiteral(">");
@@ -153,7 +153,7 @@ WriteLiteral("                                    <a");
 WriteAttribute("href", Tuple.Create(" href=\"", 1315), Tuple.Create("\"", 1741)
             
             #line 21 "..\..\Mvc\Views/Shared/_NavTreePartial.cshtml"
-                , Tuple.Create(Tuple.Create("", 1322), Tuple.Create<System.Object, System.Int32>(Url.Action("Course", new { courseMasterId = Model.Course.Course.MasterId, courseUserSectionId = subsection.Location.CourseUserSectionId, courseUserSubsectionId = subsection.Location.CourseUserSubsectionId }), 1322), false)
+                , Tuple.Create(Tuple.Create("", 1322), Tuple.Create<System.Object, System.Int32>(Url.Action("Course", new { courseId = Model.Course.Course.MasterId, courseUserSectionId = subsection.Location.CourseUserSectionId, courseUserSubsectionId = subsection.Location.CourseUserSubsectionId }), 1322), false)
             );
 
 WriteLiteral(">\r\n");
@@ -229,7 +229,7 @@ WriteLiteral("                                                <a");
 WriteAttribute("href", Tuple.Create(" href=\"", 3094), Tuple.Create("\"", 3810)
             
             #line 37 "..\..\Mvc\Views/Shared/_NavTreePartial.cshtml"
-                   , Tuple.Create(Tuple.Create("", 3101), Tuple.Create<System.Object, System.Int32>(Url.Action("PracticeTest", new { courseMasterId = Model.Course.Course.MasterId, courseUserSectionId = page.Location.CourseUserSectionId, courseUserSubsectionId = page.Location.CourseUserSubsectionId, courseUserPracticeTestGroupId = page.Location.CourseUserPracticeTestGroupId, returnUrl = Model.GetReturnUrl() }), 3101), false)
+                   , Tuple.Create(Tuple.Create("", 3101), Tuple.Create<System.Object, System.Int32>(Url.Action("PracticeTest", new { courseId = Model.Course.Course.MasterId, courseUserSectionId = page.Location.CourseUserSectionId, courseUserSubsectionId = page.Location.CourseUserSubsectionId, practiceTestGroupId = page.Location.CourseUserPracticeTestGroupId, returnUrl = Model.GetReturnUrl() }), 3101), false)
             );
 
 WriteLiteral(">\r\n");
@@ -259,7 +259,7 @@ WriteLiteral("                                                    <a");
 WriteAttribute("href", Tuple.Create(" href=\"", 4266), Tuple.Create("\"", 4907)
             
             #line 43 "..\..\Mvc\Views/Shared/_NavTreePartial.cshtml"
-                   , Tuple.Create(Tuple.Create("", 4273), Tuple.Create<System.Object, System.Int32>(Url.Action("Course", new { courseMasterId = Model.Course.Course.MasterId, courseUserSectionId = page.Location.CourseUserSectionId, courseUserSubsectionId = page.Location.CourseUserSubsectionId, courseUserContentPageId = page.Location.CourseUserContentPageId }), 4273), false)
+                   , Tuple.Create(Tuple.Create("", 4273), Tuple.Create<System.Object, System.Int32>(Url.Action("Course", new { courseId = Model.Course.Course.MasterId, courseUserSectionId = page.Location.CourseUserSectionId, courseUserSubsectionId = page.Location.CourseUserSubsectionId, courseUserContentPageId = page.Location.CourseUserContentPageId }), 4273), false)
             );
 
 WriteLiteral(">\r\n");
