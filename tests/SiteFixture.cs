@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
+using System.Linq;
 using System.Net.Http;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Xunit;
 
@@ -63,11 +66,34 @@ namespace Zalrivel.Sitefinity.LMS.Tests
             }
         }
 
+        public HttpResponseMessage Post(string path, string user, IEnumerable<KeyValuePair<string, string>> form)
+        {
+            return Send(new HttpRequestMessage(HttpMethod.Post, path) { Content = new FormUrlEncodedContent(form) }, user);
+        }
+
         public string GetText(string path, string user)
         {
             var response = Get(path, user);
             Assert.Equal(HttpStatusCode.OK, response.StatusCode);
             return response.Content.ReadAsStringAsync().Result;
+        }
+
+        /// <summary>
+        /// The target of the page's first link with the given text, or null.
+        /// </summary>
+        public static string Link(string page, string text)
+        {
+            var match = Regex.Match(page, "<a[^>]* href=\"([^\"]*)\"[^>]*>\\s*" + Regex.Escape(text) + "\\s*</a>");
+            return match.Success ? WebUtility.HtmlDecode(match.Groups[1].Value).TrimStart('/') : null;
+        }
+
+        /// <summary>
+        /// The hidden fields of the page's form, as they would be posted.
+        /// </summary>
+        public static List<KeyValuePair<string, string>> HiddenFields(string page)
+        {
+            return Regex.Matches(page, "<input type=\"hidden\" name=\"([^\"]+)\" value=\"([^\"]*)\"").Cast<Match>()
+                .Select(x => new KeyValuePair<string, string>(x.Groups[1].Value, WebUtility.HtmlDecode(x.Groups[2].Value))).ToList();
         }
 
         public void Dispose()

@@ -1,0 +1,104 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Zalrivel.Sitefinity.LMS.Tests
+{
+    [Collection("site")]
+    public class StudyTests
+    {
+        private const string NoTest = "00000000-0000-0000-0000-0000000000c6";
+        private readonly SiteFixture _site;
+
+        public StudyTests(SiteFixture site)
+        {
+            _site = site;
+        }
+
+        /// <summary>
+        /// Follows Next (and a practice test's Continue) from the first incomplete page to the end
+        /// of the course, submitting practice groups with nothing ticked; returns the headings seen
+        /// and the address of the last page.
+        /// </summary>
+        private List<string> Walk(string courseId, string user, out string lastPath)
+        {
+            var headings = new List<string>();
+            var path = "Course?courseId=" + courseId;
+            while (true)
+            {
+                var last = _site.GetText(path, user);
+                lastPath = path;
+                headings.Add(Regex.Match(last, "<h3>(.*?)</h3>").Groups[1].Value);
+                if (last.Contains("action=\"/PracticeTestGroupSubmit\""))
+                {
+                    var response = _site.Post("PracticeTestGroupSubmit", user, SiteFixture.HiddenFields(last));
+                    Assert.Equal(HttpStatusCode.Found, response.StatusCode);
+                    path = response.Headers.Location.OriginalString.TrimStart('/');
+                    continue;
+                }
+                var next = SiteFixture.Link(last, "Next") ?? SiteFixture.Link(last, "Continue");
+                if (next == null)
+                    return headings;
+                path = next;
+            }
+        }
+
+        [Fact]
+        public void StudyWalksEveryPageThroughThePracticeTestToFullProgress()
+        {
+            string lastPath;
+            var headings = Walk(TestSite.Basics.ToString(), "eve", out lastPath);
+            var last = _site.GetText(lastPath, "eve");
+
+            Assert.Equal(new[] { "First section", "Sub one", "Page A", "Page B", "Practice", "Practice", "Second section", "Sub two", "Page C" }, headings);
+            Assert.NotNull(SiteFixture.Link(last, "Previous"));
+            Assert.NotNull(SiteFixture.Link(last, "Take the test"));
+            Assert.Contains("100% complete", last);
+            Assert.Matches(">Basics</a></td>\\s*<td>100%</td>", _site.GetText("Index", "eve"));
+        }
+
+        [Fact]
+        public void PracticeTestFromTheTreeSavesTheChoicesAndShowsRightAndWrong()
+        {
+            var course = _site.GetText("Course?courseId=" + TestSite.Basics, "fay");
+            var practice = _site.GetText(SiteFixture.Link(course, "Practice Test"), "fay");
+            var blue = Regex.Match(practice, "name=\"(Questions\\[0\\]\\.SelectedChoices)\" value=\"([^\"]+)\"\\s*/> Blue");
+            var form = SiteFixture.HiddenFields(practice);
+            form.Add(new KeyValuePair<string, string>(blue.Groups[1].Value, blue.Groups[2].Value));
+
+            var response = _site.Post("PracticeTestGroupSubmit", "fay", form);
+            Assert.Equal(HttpStatusCode.Found, response.StatusCode);
+            var results = _site.GetText(response.Headers.Location.OriginalString.TrimStart('/'), "fay");
+
+            Assert.Contains("Blue: chosen, correct", results);
+            Assert.Contains("Green: not chosen, not correct", results);
+            Assert.Contains(">Right<", results);
+            Assert.StartsWith("Course?courseId=" + TestSite.Basics, SiteFixture.Link(results, "Continue"));
+        }
+
+        [Fact]
+        public void DoneNoTestEndsACourseWithoutATest()
+        {
+            string lastPath;
+            Walk(NoTest, "gus", out lastPath);
+            var done = _site.Get(SiteFixture.Link(_site.GetText(lastPath, "gus"), "Finish the course"), "gus");
+            Assert.Equal(HttpStatusCode.Found, done.StatusCode);
+
+            var courses = _site.GetText("Courses", "gus");
+            Assert.Contains(">No Test</a>", courses.Substring(courses.IndexOf(">Completed<")));
+            Assert.Contains("You have completed this course.", _site.GetText(lastPath, "gus"));
+        }
+
+        [Fact]
+        public void UnknownCourseOrSectionAnswersNotFound()
+        {
+            var unknown = "00000000-0000-0000-0000-000000000999";
+            Assert.Equal(HttpStatusCode.NotFound, _site.Get("Course?courseId=" + unknown, "hal").StatusCode);
+            Assert.Equal(HttpStatusCode.NotFound, _site.Get("Course?courseId=" + TestSite.Basics + "&courseUserSectionId=" + unknown, "hal").StatusCode);
+            Assert.Equal(HttpStatusCode.NotFound, _site.Get("Course?courseId=" + TestSite.Basics + "&courseUserSubsectionId=" + unknown, "hal").StatusCode);
+            Assert.Equal(HttpStatusCode.NotFound, _site.Get("DoneNoTest?courseId=" + unknown, "hal").StatusCode);
+        }
+    }
+}
