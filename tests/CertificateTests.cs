@@ -26,7 +26,7 @@ namespace Zalrivel.Sitefinity.LMS.Tests
             var started = new DateTime(2024, 5, 3, 9, 0, 0);
             var courseUser = manager.GetCourse(TestSite.Basics).CourseUser;
             courseUser.Passed = true;
-            courseUser.PointsAchieved = 1.25m; // of the test's 2 points: 62.5 %, rounded up to 63
+            courseUser.PointsAchieved = 1.875m; // of the test's 3 points: 62.5 %, rounded up to 63
             courseUser.TestStarted = started;
             courseUser.TestCompleted = started.AddHours(1).AddMinutes(5);
             courseUser.CertificationDate = started.AddDays(1);
@@ -49,7 +49,7 @@ namespace Zalrivel.Sitefinity.LMS.Tests
             Assert.Equal("ann@example.test", fields["Email"]);
             Assert.Equal("63", fields["PercentAchieved"]);
             Assert.Equal("50", fields["PercentRequired"]);
-            Assert.Equal(1.25m.ToString(), fields["PointsAchieved"]);
+            Assert.Equal(1.875m.ToString(), fields["PointsAchieved"]);
             Assert.Equal("01", fields["CompletedInHours"]);
             Assert.Equal("05", fields["CompletedInMinutes"]);
             Assert.Equal(started.ToShortDateString(), fields["TestCompleted"]);
@@ -71,7 +71,7 @@ namespace Zalrivel.Sitefinity.LMS.Tests
         /// <summary>
         /// The top-level form fields by name, read from the PDF's dictionaries.
         /// </summary>
-        private static Dictionary<string, string> ReadFields(Stream pdf, out bool needAppearances)
+        internal static Dictionary<string, string> ReadFields(Stream pdf, out bool needAppearances)
         {
             using (var document = PdfReader.Open(pdf, PdfDocumentOpenMode.Import))
             {

@@ -59,7 +59,7 @@ namespace Zalrivel.Sitefinity.LMS.Tests
         /// <summary>
         /// An .eml file's text with a base64 body (Mono's choice for non-ASCII text) decoded.
         /// </summary>
-        private static string Text(string file)
+        internal static string Text(string file)
         {
             var text = File.ReadAllText(file);
             var split = text.IndexOf("\r\n\r\n", StringComparison.Ordinal);

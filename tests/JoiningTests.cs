@@ -17,7 +17,7 @@ namespace Zalrivel.Sitefinity.LMS.Tests
             var manager = kernel.Get<ICourseManager>();
 
             var courses = manager.GetCourseList(TestSite.Category, CourseListTypes.AllCourses).Courses;
-            Assert.Equal(new[] { "Basics", "No Test" }, courses.Select(x => x.Course.Title));
+            Assert.Equal(new[] { "Basics", "No Test", "Timed" }, courses.Select(x => x.Course.Title));
             Assert.False(courses[0].IsRegistered);
 
             courses[0].StartCourse();

@@ -20,7 +20,7 @@ namespace Zalrivel.Sitefinity.LMS.Tests
         {
             var repositories = TestSite.Start().Get<IRepositoryFactory>();
 
-            Assert.Equal(new[] { "Basics", "No Test" }, Titles(repositories, new CourseRepoArgs
+            Assert.Equal(new[] { "Basics", "No Test", "Timed" }, Titles(repositories, new CourseRepoArgs
             {
                 CategoryId = TestSite.Category,
                 MaxReleaseDate = DateTime.Now,
@@ -28,7 +28,7 @@ namespace Zalrivel.Sitefinity.LMS.Tests
                 CourseUsersDoesntExceedMax = true
             }));
             // A null argument leaves its filter off.
-            Assert.Equal(new[] { "Basics", "Elsewhere", "Expired", "Full", "Future", "No Test" }, Titles(repositories, new CourseRepoArgs()));
+            Assert.Equal(new[] { "Basics", "Elsewhere", "Expired", "Full", "Future", "No Test", "Timed" }, Titles(repositories, new CourseRepoArgs()));
         }
 
         [Fact]
@@ -37,7 +37,7 @@ namespace Zalrivel.Sitefinity.LMS.Tests
             var repositories = TestSite.Start().Get<IRepositoryFactory>();
 
             Assert.Equal(new[] { "Full" }, Titles(repositories, new CourseRepoArgs { CategoryId = TestSite.Category, RegisteredUserId = TestSite.Bob }));
-            Assert.Equal(new[] { "Basics", "Expired", "Future", "No Test" }, Titles(repositories, new CourseRepoArgs { CategoryId = TestSite.Category, NotSignedUpUserId = TestSite.Bob }));
+            Assert.Equal(new[] { "Basics", "Expired", "Future", "No Test", "Timed" }, Titles(repositories, new CourseRepoArgs { CategoryId = TestSite.Category, NotSignedUpUserId = TestSite.Bob }));
         }
 
         [Fact]

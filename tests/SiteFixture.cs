@@ -18,12 +18,17 @@ namespace Zalrivel.Sitefinity.LMS.Tests
     public class SiteFixture : IDisposable
     {
         public const int Port = 8095;
+        public static readonly string Root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../.."));
         private readonly Process _site;
+        private readonly Dictionary<string, string> _sessions = new Dictionary<string, string>();
 
         public SiteFixture()
         {
-            var root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../.."));
-            var start = new ProcessStartInfo("bash", Path.Combine(root, "example/run")) { UseShellExecute = false };
+            // The completion e-mails of earlier runs are cleared from the site's pickup folder.
+            var mail = Path.Combine(Root, "example/App_Data/mail");
+            if (Directory.Exists(mail))
+                Directory.Delete(mail, true);
+            var start = new ProcessStartInfo("bash", Path.Combine(Root, "example/run")) { UseShellExecute = false };
             start.EnvironmentVariables["PORT"] = Port.ToString();
             start.EnvironmentVariables["HOST_STANDIN_CONTENT_FILE"] = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "content.json");
             _site = Process.Start(start);
@@ -54,15 +59,52 @@ namespace Zalrivel.Sitefinity.LMS.Tests
             return Send(new HttpRequestMessage(HttpMethod.Get, path), user);
         }
 
+        /// <summary>
+        /// Sends the request as the user (the sign-in cookie), keeping each user's session cookie.
+        /// </summary>
         public HttpResponseMessage Send(HttpRequestMessage request, string user)
         {
             using (var client = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false, UseCookies = false }))
             {
                 client.BaseAddress = new Uri("http://127.0.0.1:" + Port + "/");
                 client.Timeout = TimeSpan.FromMinutes(2);
+                string session;
                 if (user != null)
-                    request.Headers.Add("Cookie", "StandInUser=" + user);
-                return client.SendAsync(request).GetAwaiter().GetResult();
+                    request.Headers.Add("Cookie", "StandInUser=" + user + (_sessions.TryGetValue(user, out session) ? "; " + session : ""));
+                var response = client.SendAsync(request).GetAwaiter().GetResult();
+                IEnumerable<string> cookies;
+                if (user != null && response.Headers.TryGetValues("Set-Cookie", out cookies))
+                    foreach (var cookie in cookies.Where(x => x.StartsWith("ASP.NET_SessionId=")))
+                        _sessions[user] = cookie.Split(';')[0];
+                return response;
+            }
+        }
+
+        /// <summary>
+        /// Follows Next (and a practice test's Continue) from the first incomplete page to the end
+        /// of the course, submitting practice groups with nothing ticked; returns the headings seen
+        /// and the address of the last page.
+        /// </summary>
+        public List<string> Walk(string courseId, string user, out string lastPath)
+        {
+            var headings = new List<string>();
+            var path = "Course?courseId=" + courseId;
+            while (true)
+            {
+                var last = GetText(path, user);
+                lastPath = path;
+                headings.Add(Regex.Match(last, "<h3>(.*?)</h3>").Groups[1].Value);
+                if (last.Contains("action=\"/PracticeTestGroupSubmit\""))
+                {
+                    var response = Post("PracticeTestGroupSubmit", user, HiddenFields(last));
+                    Assert.Equal(HttpStatusCode.Found, response.StatusCode);
+                    path = response.Headers.Location.OriginalString.TrimStart('/');
+                    continue;
+                }
+                var next = Link(last, "Next") ?? Link(last, "Continue");
+                if (next == null)
+                    return headings;
+                path = next;
             }
         }
 

@@ -17,39 +17,11 @@ namespace Zalrivel.Sitefinity.LMS.Tests
             _site = site;
         }
 
-        /// <summary>
-        /// Follows Next (and a practice test's Continue) from the first incomplete page to the end
-        /// of the course, submitting practice groups with nothing ticked; returns the headings seen
-        /// and the address of the last page.
-        /// </summary>
-        private List<string> Walk(string courseId, string user, out string lastPath)
-        {
-            var headings = new List<string>();
-            var path = "Course?courseId=" + courseId;
-            while (true)
-            {
-                var last = _site.GetText(path, user);
-                lastPath = path;
-                headings.Add(Regex.Match(last, "<h3>(.*?)</h3>").Groups[1].Value);
-                if (last.Contains("action=\"/PracticeTestGroupSubmit\""))
-                {
-                    var response = _site.Post("PracticeTestGroupSubmit", user, SiteFixture.HiddenFields(last));
-                    Assert.Equal(HttpStatusCode.Found, response.StatusCode);
-                    path = response.Headers.Location.OriginalString.TrimStart('/');
-                    continue;
-                }
-                var next = SiteFixture.Link(last, "Next") ?? SiteFixture.Link(last, "Continue");
-                if (next == null)
-                    return headings;
-                path = next;
-            }
-        }
-
         [Fact]
         public void StudyWalksEveryPageThroughThePracticeTestToFullProgress()
         {
             string lastPath;
-            var headings = Walk(TestSite.Basics.ToString(), "eve", out lastPath);
+            var headings = _site.Walk(TestSite.Basics.ToString(), "eve", out lastPath);
             var last = _site.GetText(lastPath, "eve");
 
             Assert.Equal(new[] { "First section", "Sub one", "Page A", "Page B", "Practice", "Practice", "Second section", "Sub two", "Page C" }, headings);
@@ -82,7 +54,7 @@ namespace Zalrivel.Sitefinity.LMS.Tests
         public void DoneNoTestEndsACourseWithoutATest()
         {
             string lastPath;
-            Walk(NoTest, "gus", out lastPath);
+            _site.Walk(NoTest, "gus", out lastPath);
             var done = _site.Get(SiteFixture.Link(_site.GetText(lastPath, "gus"), "Finish the course"), "gus");
             Assert.Equal(HttpStatusCode.Found, done.StatusCode);
 
