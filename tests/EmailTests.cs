@@ -7,6 +7,7 @@ using Ninject;
 using Xunit;
 using Zalrivel.Sitefinity.LMS.Business.Emails.TestCompletedAdmin.Interfaces;
 using Zalrivel.Sitefinity.LMS.Business.Emails.TestCompletedUser.Interfaces;
+using Zalrivel.Sitefinity.LMS.Business.Settings.Interfaces;
 using Zalrivel.Sitefinity.LMS.Business.Users.Interfaces;
 using Zalrivel.Sitefinity.LMS.Service.Interfaces;
 using Zalrivel.Sitefinity.Utils.Web.Interfaces;
@@ -54,6 +55,35 @@ namespace Zalrivel.Sitefinity.LMS.Tests
             Assert.Contains("boss@example.test", admin);
             Assert.Contains("clerk@example.test", admin);
             Assert.Contains("<b>Status</b>: Passed", admin);
+        }
+
+        [Fact]
+        public void SettingsSwitchTheCompletionEmailsOff()
+        {
+            foreach (var userEmailOff in new[] { true, false })
+            {
+                if (Directory.Exists(Pickup))
+                    Directory.Delete(Pickup, true);
+                Directory.CreateDirectory(Pickup);
+                var kernel = TestSite.Start();
+                kernel.Rebind<IHttpRequestWrapper>().ToConstant(new Request());
+                kernel.Rebind<IAppSettings>().ToConstant(new EmailSettings { DisableTestCompletedUserEmail = userEmailOff, DisableTestCompletedAdminEmail = !userEmailOff });
+
+                Assert.True(ScoringTests.TakeBasics(kernel, true, "heart gloves mask").CourseUser.Passed);
+
+                var mail = Text(Directory.GetFiles(Pickup, "*.eml").Single());
+                Assert.Contains(userEmailOff ? "admin@example.test" : "ann@example.test", mail);
+            }
+        }
+
+        private class EmailSettings : IAppSettings
+        {
+            public string PracticeTestTitle => "Practice Test";
+            public string EmailUrlProtocol => "http";
+            public bool HideBottomCourseNavigation => false;
+            public string DefaultLandingPage => "";
+            public bool DisableTestCompletedUserEmail { get; set; }
+            public bool DisableTestCompletedAdminEmail { get; set; }
         }
 
         /// <summary>
