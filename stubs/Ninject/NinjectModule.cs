@@ -29,10 +29,5 @@ namespace Ninject.Modules
         {
             return Kernel.Bind<T>();
         }
-
-        protected IBindingToSyntax<object> Bind(Type service)
-        {
-            return Kernel.Bind(service);
-        }
     }
 }

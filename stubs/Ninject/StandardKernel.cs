@@ -104,15 +104,9 @@ namespace Ninject
 
         public void Dispose()
         {
-            List<Binding> bindings;
             lock (_bindings)
             {
-                bindings = _bindings.ToList();
                 _bindings.Clear();
-            }
-            foreach (var binding in bindings)
-            {
-                binding.DisposeSingleton(this);
             }
         }
 
@@ -278,8 +272,6 @@ namespace Ninject.Syntax
     public interface IBindingInSyntax<T>
     {
         IBindingInSyntax<T> InTransientScope();
-
-        IBindingInSyntax<T> InSingletonScope();
     }
 
     internal sealed class BindingBuilder<T> : IBindingToSyntax<T>, IBindingInSyntax<T>
@@ -324,25 +316,16 @@ namespace Ninject.Syntax
             return this;
         }
 
+        /// <summary>Every binding is transient here: each request creates a new instance.</summary>
         public IBindingInSyntax<T> InTransientScope()
         {
-            _binding.Singleton = false;
-            return this;
-        }
-
-        public IBindingInSyntax<T> InSingletonScope()
-        {
-            _binding.Singleton = true;
             return this;
         }
     }
 
-    /// <summary>One binding: a service, what it is bound to and its scope.</summary>
+    /// <summary>One binding: a service and what it is bound to.</summary>
     internal sealed class Binding
     {
-        private object _instance;
-        private bool _created;
-
         public Binding(Type service)
         {
             Service = service;
@@ -355,44 +338,12 @@ namespace Ninject.Syntax
 
         public Func<IContext, object> Method { get; set; }
 
-        public bool Singleton { get; set; }
-
         public string Describe()
         {
             return Method != null ? "a method" : Implementation.ToString();
         }
 
         public object Resolve(StandardKernel kernel, Context context, IDictionary<string, object> arguments)
-        {
-            if (!Singleton)
-            {
-                return Activate(kernel, context, arguments);
-            }
-            lock (this)
-            {
-                if (!_created)
-                {
-                    _instance = Activate(kernel, context, arguments);
-                    _created = true;
-                }
-                return _instance;
-            }
-        }
-
-        public void DisposeSingleton(IKernel kernel)
-        {
-            lock (this)
-            {
-                if (_created && _instance != kernel)
-                {
-                    (_instance as IDisposable)?.Dispose();
-                }
-                _created = false;
-                _instance = null;
-            }
-        }
-
-        private object Activate(StandardKernel kernel, Context context, IDictionary<string, object> arguments)
         {
             return Method != null ? Method(context) : kernel.Create(Implementation, context, arguments);
         }
