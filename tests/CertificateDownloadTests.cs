@@ -44,7 +44,7 @@ namespace Zalrivel.Sitefinity.LMS.Tests
             FinalTestTests.PassBasics(_site, "max");
             var mail = Directory.GetFiles(Path.Combine(SiteFixture.Root, "example/App_Data/mail")).Select(EmailTests.Text)
                 .Single(x => x.Contains("To: max@example.test"));
-            var link = WebUtility.HtmlDecode(Regex.Match(mail, "href=\"http://[^/\"]+/([^\"]+)\">Download Certificate").Groups[1].Value);
+            var link = WebUtility.HtmlDecode(Regex.Match(mail, "href=\"([^\"]+)\">Download Certificate").Groups[1].Value);
 
             var response = _site.Get(link, null);
             Assert.Equal(HttpStatusCode.OK, response.StatusCode);

@@ -11,7 +11,7 @@ using Zalrivel.Sitefinity.LMS.Service.Interfaces;
 namespace Zalrivel.Sitefinity.LMS.Tests
 {
     /// <summary>
-    /// The certificate: tests/certificate.pdf, related to Basics in tests/content.json, filled
+    /// The certificate: example/App_Data/certificate.pdf, related to Basics in tests/content.json, filled
     /// for the signed-in learner.
     /// </summary>
     public class CertificateTests
