@@ -95,7 +95,7 @@ namespace Zalrivel.Sitefinity.Utils.Emails
             {
                 foreach (var entry in args.ToAddresses.Where(x => !string.IsNullOrWhiteSpace(x)))
                     message.To.Add(entry);
-                if (message.From == null && !string.IsNullOrEmpty(smtp?.From))
+                if (!string.IsNullOrEmpty(smtp?.From))
                     message.From = new MailAddress(smtp.From);
                 // Set from the section again, as Mono's client reads neither; a relative folder is the
                 // application's (BaseDirectory: the site's folder under ASP.NET).

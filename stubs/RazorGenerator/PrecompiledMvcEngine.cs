@@ -19,35 +19,19 @@ namespace RazorGenerator.Mvc
 
         public PrecompiledMvcEngine(Assembly assembly)
         {
-            var formats = new[]
-            {
-                "~/Mvc/Views/{1}/{0}.cshtml",
-                "~/Mvc/Views/Shared/{0}.cshtml",
-                "~/Views/{1}/{0}.cshtml",
-                "~/Views/Shared/{0}.cshtml",
-            };
+            var formats = new[] { "~/Mvc/Views/{1}/{0}.cshtml", "~/Mvc/Views/Shared/{0}.cshtml" };
             ViewLocationFormats = formats;
             PartialViewLocationFormats = formats;
             MasterLocationFormats = formats;
             FileExtensions = new[] { "cshtml" };
 
-            Type[] types;
-            try
-            {
-                types = assembly.GetTypes();
-            }
-            catch (ReflectionTypeLoadException e)
-            {
-                types = e.Types.Where(t => t != null).ToArray();
-            }
-            _views = types
+            _views = assembly.GetTypes()
                 .Where(t => typeof(WebPageRenderingBase).IsAssignableFrom(t) && !t.IsAbstract)
                 .Select(t => new { Type = t, Attribute = t.GetCustomAttribute<PageVirtualPathAttribute>() })
                 .Where(v => v.Attribute != null)
                 .ToDictionary(v => v.Attribute.VirtualPath, v => v.Type, StringComparer.OrdinalIgnoreCase);
 
-            var file = assembly.IsDynamic ? null : new Uri(assembly.CodeBase).LocalPath;
-            _assemblyWriteTimeUtc = file != null && File.Exists(file) ? File.GetLastWriteTimeUtc(file) : DateTime.MaxValue;
+            _assemblyWriteTimeUtc = File.GetLastWriteTimeUtc(new Uri(assembly.CodeBase).LocalPath);
         }
 
         /// <summary>When true, a physical view file newer than the assembly wins over the compiled view.</summary>
@@ -101,20 +85,7 @@ namespace RazorGenerator.Mvc
 
         private bool IsPhysicalFileNewer(string virtualPath)
         {
-            var context = HttpContext.Current;
-            if (context == null)
-            {
-                return false;
-            }
-            string path;
-            try
-            {
-                path = context.Server.MapPath(virtualPath);
-            }
-            catch (HttpException)
-            {
-                return false;
-            }
+            var path = HttpContext.Current.Server.MapPath(virtualPath);
             return File.Exists(path) && File.GetLastWriteTimeUtc(path) > _assemblyWriteTimeUtc;
         }
 

@@ -8,7 +8,6 @@ using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Web;
 using System.Web.Compilation;
-using System.Web.Hosting;
 using Microsoft.Web.Infrastructure.DynamicModuleHelper;
 
 [assembly: System.Web.PreApplicationStartMethod(typeof(WebActivatorEx.ActivationManager), "Run")]
@@ -82,24 +81,16 @@ namespace WebActivatorEx
         /// <summary>Called by ASP.NET before start: runs the pre-start methods and registers the module for the rest.</summary>
         public static void Run()
         {
-            RunPreStartMethods();
-            if (HostingEnvironment.IsHosted)
-            {
-                DynamicModuleUtility.RegisterModule(typeof(StartMethodCallingModule));
-            }
-        }
-
-        public static void RunPreStartMethods()
-        {
             RunOnce<PreApplicationStartMethodAttribute>();
+            DynamicModuleUtility.RegisterModule(typeof(StartMethodCallingModule));
         }
 
-        public static void RunPostStartMethods()
+        internal static void RunPostStartMethods()
         {
             RunOnce<PostApplicationStartMethodAttribute>();
         }
 
-        public static void RunShutdownMethods()
+        internal static void RunShutdownMethods()
         {
             RunOnce<ApplicationShutdownMethodAttribute>();
         }
@@ -113,19 +104,10 @@ namespace WebActivatorEx
                     return;
                 }
             }
-            foreach (var attribute in Assemblies().SelectMany(a => a.GetCustomAttributes<T>()).ToList())
+            foreach (var attribute in BuildManager.GetReferencedAssemblies().Cast<Assembly>().SelectMany(a => a.GetCustomAttributes<T>()).ToList())
             {
                 attribute.InvokeMethod();
             }
-        }
-
-        private static IEnumerable<Assembly> Assemblies()
-        {
-            if (HostingEnvironment.IsHosted)
-            {
-                return BuildManager.GetReferencedAssemblies().Cast<Assembly>();
-            }
-            return AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic);
         }
     }
 
