@@ -53,6 +53,14 @@ namespace Zalrivel.Sitefinity.LMS.Tests
         [Fact]
         public void DoneNoTestEndsACourseWithoutATest()
         {
+            // Neither a course that is not yet complete nor one with a started test is ended.
+            _site.Get("Course?courseId=" + NoTest, "gus");
+            Assert.Equal(HttpStatusCode.NotFound, _site.Get("DoneNoTest?courseId=" + NoTest, "gus").StatusCode);
+            _site.Get("Course?courseId=" + TestSite.Basics, "hal");
+            _site.Get("Test?courseId=" + TestSite.Basics, "hal");
+            Assert.Equal(HttpStatusCode.NotFound, _site.Get("DoneNoTest?courseId=" + TestSite.Basics, "hal").StatusCode);
+            Assert.Equal(HttpStatusCode.OK, _site.Get("Test?courseId=" + TestSite.Basics, "hal").StatusCode);
+
             string lastPath;
             _site.Walk(NoTest, "gus", out lastPath);
             var done = _site.Get(SiteFixture.Link(_site.GetText(lastPath, "gus"), "Finish the course"), "gus");

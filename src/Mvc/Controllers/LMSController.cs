@@ -261,19 +261,24 @@ namespace Zalrivel.Sitefinity.LMS.Mvc.Controllers { [HttpStatusCodeFilter]
 
         public ActionResult DoneNoTest(Guid courseId)
         {
-            ILifecycleCourse lifecycleCourse = _courseManager.GetCourse(courseId);
-
-            if (lifecycleCourse == null)
+            using (new NoSecurityScope(_moduleManager))
             {
-                return this.HttpNotFound();
-            }
+                this.HandleSession();
 
-            if (!lifecycleCourse.IsEnded)
-            {
-                FinalizeCourse(lifecycleCourse);
-            }
+                ILifecycleCourse lifecycleCourse = _courseManager.GetCourse(courseId);
 
-            return this.RedirectToAction("Index");
+                if (lifecycleCourse == null || !lifecycleCourse.IsRegistered || lifecycleCourse.Test.HasTest || lifecycleCourse.PercentComplete < 100)
+                {
+                    return this.HttpNotFound();
+                }
+
+                if (!lifecycleCourse.IsEnded)
+                {
+                    FinalizeCourse(lifecycleCourse);
+                }
+
+                return this.RedirectToAction("Index");
+            }
         }
 
         public ActionResult PracticeTest(Guid courseId, Guid courseUserSectionId, Guid courseUserSubsectionId, Guid practiceTestGroupId, string returnUrl)
@@ -637,46 +642,52 @@ namespace Zalrivel.Sitefinity.LMS.Mvc.Controllers { [HttpStatusCodeFilter]
 
         public ActionResult TestResultList()
         {
-            this.HandleSession();
-
-            ICourseList courses = _courseManager.GetCourseList(_category.MasterId, CourseListTypes.RegisteredCourses);
-            TestResultListModel model = new TestResultListModel()
+            using (new NoSecurityScope(_moduleManager))
             {
-                Tests = courses.Courses
-                .Where(x => x.Test != null && x.IsEnded && x.Test.IsEnded)
-                .OrderByDescending(x => x.CourseUser.TestCompleted)
-                .ThenBy(x => x.Course.Title)
-                .ToList()
-            };
+                this.HandleSession();
 
-            return View("TestResultList", model);
+                ICourseList courses = _courseManager.GetCourseList(_category.MasterId, CourseListTypes.RegisteredCourses);
+                TestResultListModel model = new TestResultListModel()
+                {
+                    Tests = courses.Courses
+                    .Where(x => x.Test != null && x.IsEnded && x.Test.IsEnded)
+                    .OrderByDescending(x => x.CourseUser.TestCompleted)
+                    .ThenBy(x => x.Course.Title)
+                    .ToList()
+                };
+
+                return View("TestResultList", model);
+            }
         }
 
         public ActionResult DownloadCertificate(Guid courseId, Guid? courseUserId)
         {
-            ILifecycleCourse course = _courseManager.GetCourse(courseId);
-
-            if (course == null)
+            using (new NoSecurityScope(_moduleManager))
             {
-                return this.HttpNotFound();
+                ILifecycleCourse course = _courseManager.GetCourse(courseId);
+
+                if (course == null)
+                {
+                    return this.HttpNotFound();
+                }
+
+                // If the status/email llink is clicked, we may not have a session, so just change the course user.
+                // (So we don't have to make the user login.)
+
+                if (courseUserId != null)
+                {
+                    course.ChangeCourseUser(courseUserId);
+                }
+                else
+                {
+                    this.HandleSession();
+                }
+
+                MemoryStream pdfStream = _courseManager.GetCertificateStream(course);
+
+                string fileName = Regex.Replace(course.Course.Title, "[^A-Za-z0-9]+", "-") + "-certificate.pdf";
+                return File(pdfStream.ToArray(), "application/pdf", fileName);
             }
-
-            // If the status/email llink is clicked, we may not have a session, so just change the course user.
-            // (So we don't have to make the user login.)
-
-            if (courseUserId != null)
-            {
-                course.ChangeCourseUser(courseUserId);
-            }
-            else
-            {
-                this.HandleSession();
-            }
-
-            MemoryStream pdfStream = _courseManager.GetCertificateStream(course);
-
-            string fileName = Regex.Replace(course.Course.Title, "[^A-Za-z0-9]+", "-") + "-certificate.pdf";
-            return File(pdfStream.ToArray(), "application/pdf", fileName);
         }
 
         /// <summary>
