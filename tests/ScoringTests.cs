@@ -73,6 +73,12 @@ namespace Zalrivel.Sitefinity.LMS.Tests
             question.Question.ActualAnswer = null;
             calculator.CalculatePointsEarned(question);
             Assert.Equal(0m, question.Question.PointsEarned);
+
+            // Empty entries between or after separators are no keywords.
+            question.Question.FreeTextAnswer = "gloves;;mask;";
+            question.Question.ActualAnswer = "Gloves and a mask";
+            calculator.CalculatePointsEarned(question);
+            Assert.Equal(1m, question.Question.PointsEarned);
         }
 
         [Fact]

@@ -34,13 +34,12 @@ namespace Zalrivel.Sitefinity.LMS.Business.Courses
                 return;
             }
 
-            // Keywords are split on ';' and ','. Empty entries stay in the list and count toward
-            // the total.
+            // Keywords are split on ';' and ','. Empty entries are dropped after trimming below.
             var solution = question.Question.FreeTextAnswer.Split(new char[]{';', ','}).ToList();
             var actualAnswerWords = _stringHelper.GetWords(question.Question.ActualAnswer).ToList();
 
             // Matching ignores case and surrounding spaces.
-            solution = solution.Select(x => x.ToLower().Trim()).ToList();
+            solution = solution.Select(x => x.ToLower().Trim()).Where(x => x.Length > 0).ToList();
             actualAnswerWords = actualAnswerWords.Select(x => x.ToLower().Trim()).ToList();
 
             var matches = 0;
@@ -53,8 +52,9 @@ namespace Zalrivel.Sitefinity.LMS.Business.Courses
             }
 
             // Points are scaled by the share of keywords matched. For example, 2 of 4 keywords on
-            // a 10-point question scores 5.
-            var percentage = (decimal)matches / (decimal)(solution.Count());
+            // a 10-point question scores 5. A list of separators alone awards full points, as no
+            // list does.
+            var percentage = solution.Count == 0 ? 1m : (decimal)matches / (decimal)(solution.Count());
             var score = question.Question.Points * percentage;
 
             question.Question.PointsEarned = score;
