@@ -44,11 +44,11 @@ namespace Zalrivel.Sitefinity.LMS.Data
             var learningPackages = DynamicModuleManager.GetDataItems(_contentTypes.CourseType)
                 .FirstOrDefault(x => x.OriginalContentId == courseId
                     && x.Status == ContentLifecycleStatus.Live
-                    && x.Visible).GetRelatedItems<DynamicContent>("LearningPackage")
-                .Where(x => x.Visible && x.Status == ContentLifecycleStatus.Live);
+                    && x.Visible)?.GetRelatedItems<DynamicContent>("LearningPackage")
+                .Where(x => x.Visible && x.Status == ContentLifecycleStatus.Live) ?? Enumerable.Empty<DynamicContent>();
 
             // Several linked packages can pass the filter; only the first built one is returned,
-            // and null when none is left.
+            // and null when none is left or no such course is found.
             return _factories.LearningPackageFactory.BuildList(learningPackages)
                 .FirstOrDefault();
         }

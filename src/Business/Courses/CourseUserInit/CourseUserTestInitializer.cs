@@ -56,6 +56,7 @@ namespace Zalrivel.Sitefinity.LMS.Business.Courses.CourseUserInit
             // NumberOfTestGroupsToUse of null or zero keeps every group.
             testGroups = _listItemPicker.PickItems(testGroups, test.NumberOfTestGroupsToUse.GetValueOrDefault(), test.RandomTestGroupOrder);
 
+            var order = 0;
             foreach (var currentTestGroup in testGroups)
             {
                 var questionGroups = _repoFactory.QuestionGroupRepository.FindByTestGroupId(currentTestGroup.MasterId);
@@ -72,7 +73,7 @@ namespace Zalrivel.Sitefinity.LMS.Business.Courses.CourseUserInit
                     var cuQuestionGroup = new CourseUserQuestionGroup
                     {
                         Title = string.Format("{0} - {1}", currentTestGroup.Title, currentQuestionGroup.Title),
-                        Order = i,
+                        Order = order++,
                         Content = currentQuestionGroup.Content
                     };
 

@@ -87,6 +87,19 @@ namespace Zalrivel.Sitefinity.LMS.Mvc.Models.LMS
                         returnUrl
                     });
             }
+            else if (DirectionalNavigation.Next == null)
+            {
+                // No next page: the course marked Done, as in GetReturnUrl
+                nextUrl = url.Action("Course",
+                    new
+                    {
+                        CourseId = Course.Course.MasterId,
+                        CourseUserSectionId = Guid.Empty,
+                        CourseUserSubsectionId = Guid.Empty,
+                        CourseUserContentPageId = Guid.Empty,
+                        Done = true
+                    });
+            }
             else
             {
                 // Use normal nav
