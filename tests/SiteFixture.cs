@@ -91,17 +91,17 @@ namespace Zalrivel.Sitefinity.LMS.Tests
             var path = "Course?courseId=" + courseId;
             while (true)
             {
-                var last = GetText(path, user);
+                var page = GetText(path, user);
                 lastPath = path;
-                headings.Add(Regex.Match(last, "<h3>(.*?)</h3>").Groups[1].Value);
-                if (last.Contains("action=\"/PracticeTestGroupSubmit\""))
+                headings.Add(Regex.Match(page, "<h3>(.*?)</h3>").Groups[1].Value);
+                if (page.Contains("action=\"/PracticeTestGroupSubmit\""))
                 {
-                    var response = Post("PracticeTestGroupSubmit", user, HiddenFields(last));
+                    var response = Post("PracticeTestGroupSubmit", user, HiddenFields(page));
                     Assert.Equal(HttpStatusCode.Found, response.StatusCode);
                     path = response.Headers.Location.OriginalString.TrimStart('/');
                     continue;
                 }
-                var next = Link(last, "Next") ?? Link(last, "Continue");
+                var next = Link(page, "Next") ?? Link(page, "Continue");
                 if (next == null)
                     return headings;
                 path = next;

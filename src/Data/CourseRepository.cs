@@ -178,9 +178,9 @@ namespace Zalrivel.Sitefinity.LMS.Data
             foreach (var course in courseList)
             {
                 // get user course contents for the user
-                var listItem = _courseUsersCache[course.OriginalContentId];
+                var courseUsers = _courseUsersCache[course.OriginalContentId];
                 // Kept only when the user has no live, visible course user entry for this course.
-                var courseUserList = listItem.Where(x => x.GetValue<Guid>("UserId") == notSignedUpUserId.Value).ToList();
+                var courseUserList = courseUsers.Where(x => x.GetValue<Guid>("UserId") == notSignedUpUserId.Value).ToList();
 
                 // filter for not signed up user
                 if (!courseUserList.Any())
@@ -200,10 +200,10 @@ namespace Zalrivel.Sitefinity.LMS.Data
             foreach (var course in courseList)
             {
                 // filter for a specific matching registered user
-                var listItem = _courseUsersCache[course.OriginalContentId];
+                var courseUsers = _courseUsersCache[course.OriginalContentId];
                 // The opposite of the not signed up filter: kept only when the user has at least
                 // one entry.
-                var courseUserList = listItem.Where(x => x.GetValue<Guid>("UserId") == registeredUserId.Value).ToList();
+                var courseUserList = courseUsers.Where(x => x.GetValue<Guid>("UserId") == registeredUserId.Value).ToList();
                 if (courseUserList.Any())
                     listFiltered.Add(course);
             }

@@ -43,9 +43,9 @@ namespace Zalrivel.Sitefinity.LMS.Data
 
             // The parent is looked up before anything is created, so an unknown subsection id
             // leaves no orphan item behind.
-            var parentCurseUser = DynamicModuleManager.GetWrappedDataItem(_contentTypes.CourseUserSubsectionType, courseUserSubsectionMasterId);
+            var parentCourseUserSubsection = DynamicModuleManager.GetWrappedDataItem(_contentTypes.CourseUserSubsectionType, courseUserSubsectionMasterId);
 
-            if (parentCurseUser == null)
+            if (parentCourseUserSubsection == null)
             {
                 throw new NullReferenceException($"Could not find course user subsection content with master id = {courseUserSubsectionMasterId}");
             }
@@ -63,7 +63,7 @@ namespace Zalrivel.Sitefinity.LMS.Data
 
             // The item must be attached to its parent before publishing so the live version keeps
             // the parent link.
-            parentCurseUser.AddChildItem(dynamicContentItem);
+            parentCourseUserSubsection.AddChildItem(dynamicContentItem);
 
             Publish(dynamicContentItem);
 

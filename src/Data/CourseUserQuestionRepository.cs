@@ -42,9 +42,9 @@ namespace Zalrivel.Sitefinity.LMS.Data
             }
 
             // If the group is missing, nothing is created and the call throws.
-            var parentCourseUser = DynamicModuleManager.GetWrappedDataItem(_contentTypes.CourseUserQuestionGroupType, courseUserQuestionGroupMasterId);
+            var parentCourseUserQuestionGroup = DynamicModuleManager.GetWrappedDataItem(_contentTypes.CourseUserQuestionGroupType, courseUserQuestionGroupMasterId);
 
-            if (parentCourseUser == null)
+            if (parentCourseUserQuestionGroup == null)
             {
                 throw new NullReferenceException($"No course user found with master id ={courseUserQuestionGroupMasterId}");
             }
@@ -64,7 +64,7 @@ namespace Zalrivel.Sitefinity.LMS.Data
             dynamicContentItem.UrlName = question.UrlName;
 
             // Attaching before publishing keeps the parent link on the live copy.
-            parentCourseUser.AddChildItem(dynamicContentItem);
+            parentCourseUserQuestionGroup.AddChildItem(dynamicContentItem);
 
             Publish(dynamicContentItem);
 

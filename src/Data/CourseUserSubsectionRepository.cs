@@ -34,18 +34,18 @@ namespace Zalrivel.Sitefinity.LMS.Data
         /// Takes the master id of a course user section; if that section is missing, this throws
         /// ArgumentException before anything is created.
         /// </summary>
-        public void Insert(Guid couseUserSectionMasterId, CourseUserSubsection subsection)
+        public void Insert(Guid courseUserSectionMasterId, CourseUserSubsection subsection)
         {
             if (subsection == null)
             {
                 throw new ArgumentNullException(nameof(subsection));
             }
 
-            var parentCourseUserSection = DynamicModuleManager.GetWrappedDataItem(_contentTypes.CourseUserSectionType, couseUserSectionMasterId);
+            var parentCourseUserSection = DynamicModuleManager.GetWrappedDataItem(_contentTypes.CourseUserSectionType, courseUserSectionMasterId);
 
             if (parentCourseUserSection == null)
             {
-                throw new ArgumentException($"No course user was found with master id = {couseUserSectionMasterId}");
+                throw new ArgumentException($"No course user was found with master id = {courseUserSectionMasterId}");
             }
 
             var dynamicContentItem = DynamicModuleManager.CreateWrappedDataItem(_contentTypes.CourseUserSubsectionType);

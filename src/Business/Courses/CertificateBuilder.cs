@@ -16,14 +16,14 @@ namespace Zalrivel.Sitefinity.LMS.Business.Courses
     public class CertificateBuilder : ICertificateBuilder
     {
         private readonly IRepositoryFactory _repoFactory;
-        private readonly IFormFiller _pdfFormFillter;
+        private readonly IFormFiller _pdfFormFiller;
         private readonly ILibrariesManagerWrapper _librariesManager;
         private readonly IUserDataReader _userDataReader;
 
         public CertificateBuilder(IRepositoryFactory repoFactory, IFormFiller pdfFormFiller, ILibrariesManagerWrapper librariesManager, IUserDataReader userDataReader)
         {
             _repoFactory = repoFactory ?? throw new ArgumentNullException(nameof(repoFactory));
-            _pdfFormFillter = pdfFormFiller ?? throw new ArgumentNullException(nameof(pdfFormFiller));
+            _pdfFormFiller = pdfFormFiller ?? throw new ArgumentNullException(nameof(pdfFormFiller));
             _librariesManager = librariesManager ?? throw new ArgumentNullException(nameof(librariesManager));
             _userDataReader = userDataReader ?? throw new ArgumentNullException(nameof(userDataReader));
         }
@@ -56,7 +56,7 @@ namespace Zalrivel.Sitefinity.LMS.Business.Courses
             // be a separate stream from the original.
             using (Stream original = _librariesManager.Download(certificateDoc))
             {
-                return _pdfFormFillter.FillForm(original, fields);
+                return _pdfFormFiller.FillForm(original, fields);
             }
         }
 

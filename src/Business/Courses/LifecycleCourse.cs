@@ -172,7 +172,7 @@ namespace Zalrivel.Sitefinity.LMS.Business.Courses
         }
 
         /// <summary>
-        /// Changes the course user that this object uses for flight.
+        /// Changes the course user that this object works with.
         /// </summary>
         /// <param name="courseUserId">
         /// The course user id.

@@ -21,7 +21,7 @@ namespace Zalrivel.Sitefinity.LMS.Business.Courses
         private readonly ICourseUserInitializer _courseUserInitializer;
 
         /// <summary>
-        /// The login _session.
+        /// The login session.
         /// </summary>
         private readonly ILoginSession _loginSession;
 

@@ -58,7 +58,7 @@ namespace Zalrivel.Sitefinity.LMS.Business.Courses
             }
         }
 
-        private void BuildSubsections(IList<ILifecycleSubsection> subsections, NavTreeItem root)
+        private void BuildSubsections(IList<ILifecycleSubsection> subsections, NavTreeItem parent)
         {
             foreach (var subsection in subsections)
             {
@@ -71,11 +71,11 @@ namespace Zalrivel.Sitefinity.LMS.Business.Courses
                                };
                 BuildContentPages(subsection.ContentPages, subsection, item);
 
-                root.Children.Add(item);
+                parent.Children.Add(item);
             }
         }
 
-        private void BuildContentPages(IList<ILifecycleContentPage> contentPages, ILifecycleSubsection subsection, NavTreeItem root)
+        private void BuildContentPages(IList<ILifecycleContentPage> contentPages, ILifecycleSubsection subsection, NavTreeItem parent)
         {
             foreach (var contentPage in contentPages)
             {
@@ -87,7 +87,7 @@ namespace Zalrivel.Sitefinity.LMS.Business.Courses
                                    IsComplete = contentPage.ContentPage.Completed
                                };
 
-                root.Children.Add(item);
+                parent.Children.Add(item);
             }
 
             // The practice-test entry links to the first group, so it is added only when at least
@@ -101,7 +101,7 @@ namespace Zalrivel.Sitefinity.LMS.Business.Courses
                                    Location = _addressBuilder.GetForPracticeTestGroup(subsection.PracticeTest.Groups.First()),
                                };
 
-                root.Children.Add(item);
+                parent.Children.Add(item);
             }
         }
     }

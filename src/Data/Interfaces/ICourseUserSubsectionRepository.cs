@@ -21,7 +21,7 @@ namespace Zalrivel.Sitefinity.LMS.Data.Interfaces
 
     CourseUserSubsection FindById(Guid masterId);
 
-    void Insert(Guid couseUserSectionMasterId, CourseUserSubsection subsection);
+    void Insert(Guid courseUserSectionMasterId, CourseUserSubsection subsection);
 
     void Update(CourseUserSubsection subsection);
   }

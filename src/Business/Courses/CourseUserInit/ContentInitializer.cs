@@ -32,15 +32,15 @@ namespace Zalrivel.Sitefinity.LMS.Business.Courses.CourseUserInit
                 throw new ArgumentNullException("courseUser");
             }
 
-            var learningPacakge = _repoFactory.LearningPackageRepository.FindByCourseId(course.MasterId);
+            var learningPackage = _repoFactory.LearningPackageRepository.FindByCourseId(course.MasterId);
             // A course without a learning package cannot be enrolled; this throws before any
             // section is copied.
-            if (learningPacakge == null)
+            if (learningPackage == null)
             {
                 throw new NullReferenceException("No learning package was found for course id = " + course.MasterId);
             }
 
-            CopyCourseUserSections(courseUser, learningPacakge);
+            CopyCourseUserSections(courseUser, learningPackage);
         }
 
         private void CopyCourseUserSections(CourseUser courseUser, LearningPackage learningPackage)
@@ -124,12 +124,12 @@ namespace Zalrivel.Sitefinity.LMS.Business.Courses.CourseUserInit
 
         private void CopyPracticeTestQuestions(PracticeTestGroup lpPracticeTestGroup, CourseUserPracticeTestGroup cuPracticeTestGroup)
         {
-            var lpPracicteTestGroups = _repoFactory.PracticeTestQuestionRepository.FindByPracticeTestGroupId(lpPracticeTestGroup.MasterId);
-            lpPracicteTestGroups = _listItemPicker.PickItems(lpPracicteTestGroups, lpPracticeTestGroup.NumberOfQuestionsToUse.GetValueOrDefault(), lpPracticeTestGroup.RandomQuestionOrder);
+            var lpPracticeTestQuestions = _repoFactory.PracticeTestQuestionRepository.FindByPracticeTestGroupId(lpPracticeTestGroup.MasterId);
+            lpPracticeTestQuestions = _listItemPicker.PickItems(lpPracticeTestQuestions, lpPracticeTestGroup.NumberOfQuestionsToUse.GetValueOrDefault(), lpPracticeTestGroup.RandomQuestionOrder);
 
-            for (var i = 0; i < lpPracicteTestGroups.Count; i++)
+            for (var i = 0; i < lpPracticeTestQuestions.Count; i++)
             {
-                var lpPracticeTestQuestion = lpPracicteTestGroups[i];
+                var lpPracticeTestQuestion = lpPracticeTestQuestions[i];
 
                 var cuPracticeTestQuestion = new CourseUserPracticeTestQuestion
                 {
