@@ -160,7 +160,7 @@ namespace Zalrivel.Sitefinity.LMS.Data
 
                 // A maximum of zero or less means unlimited capacity. Example: with a maximum of
                 // 20, a course that has 19 users is kept and one with 20 is dropped.
-                var maxUsers = Convert.ToInt32(Convert.ToInt32(course.GetValue<decimal>("MaxUsersThatCanTakeTest")));
+                var maxUsers = Convert.ToInt32(course.GetValue<decimal>("MaxUsersThatCanTakeTest"));
                 if (maxUsers <= 0 || userCourseList.Count < maxUsers)
                     listFiltered.Add(course);
             }

@@ -48,11 +48,6 @@ namespace Ninject
     {
         private readonly List<Binding> _bindings = new List<Binding>();
 
-        public StandardKernel(params INinjectModule[] modules)
-        {
-            Load(modules);
-        }
-
         public IBindingToSyntax<T> Bind<T>()
         {
             return new BindingBuilder<T>(AddBinding(typeof(T)));

@@ -54,10 +54,9 @@ namespace Zalrivel.Sitefinity.LMS.Business.Courses
             // Points are scaled by the share of keywords matched. For example, 2 of 4 keywords on
             // a 10-point question scores 5. A list of separators alone awards full points, as no
             // list does.
-            var percentage = solution.Count == 0 ? 1m : (decimal)matches / (decimal)(solution.Count());
-            var score = question.Question.Points * percentage;
+            var percentage = solution.Count == 0 ? 1m : (decimal)matches / solution.Count;
 
-            question.Question.PointsEarned = score;
+            question.Question.PointsEarned = question.Question.Points * percentage;
         }
     }
 }

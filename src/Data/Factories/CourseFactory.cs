@@ -29,12 +29,12 @@ namespace Zalrivel.Sitefinity.LMS.Data.Factories
             // Release and termination dates stay null when unset, which leaves that end of the
             // date range open.
             entity.ReleaseDate = content.GetValue<DateTime?>("ReleaseDate");
-            entity.Summary = (string)content.GetValue<Lstring>("Summary");
+            entity.Summary = content.GetValue<Lstring>("Summary");
             entity.TerminationDate = content.GetValue<DateTime?>("TerminationDate");
-            entity.NotificationEmailsForTestCompletion = (string)content.GetValue<Lstring>("NotificationEmailsForTestCompletion");
-            entity.PassedUserEmailSubject = (string)content.GetValue<Lstring>("PassedUserEmailSubject");
-            entity.PassedSupervisorEmailSubject = (string)content.GetValue<Lstring>("PassedSupervisorEmailSubject");
-            entity.PassedAdminEmailSubject = (string)content.GetValue<Lstring>("PassedAdminEmailSubject");
+            entity.NotificationEmailsForTestCompletion = content.GetValue<Lstring>("NotificationEmailsForTestCompletion");
+            entity.PassedUserEmailSubject = content.GetValue<Lstring>("PassedUserEmailSubject");
+            entity.PassedSupervisorEmailSubject = content.GetValue<Lstring>("PassedSupervisorEmailSubject");
+            entity.PassedAdminEmailSubject = content.GetValue<Lstring>("PassedAdminEmailSubject");
         }
     }
 }

@@ -13,7 +13,7 @@ namespace Zalrivel.Sitefinity.LMS.Data.Factories
     {
         protected override void LoadFields(CourseUserPracticeTestGroup entity, IDynamicContentWrapper content)
         {
-            entity.GroupContent = (string)content.GetValue<Lstring>("GroupContent");
+            entity.GroupContent = content.GetValue<Lstring>("GroupContent");
             // Order is rounded to the nearest even int; values outside the int range throw.
             entity.Order = Convert.ToInt32(content.GetValue<decimal>("Order"));
         }

@@ -13,8 +13,8 @@ namespace Zalrivel.Sitefinity.LMS.Data.Factories
     {
         protected override void LoadFields(CourseUserQuestion entity, IDynamicContentWrapper content)
         {
-            entity.Summary = (string)content.GetValue<Lstring>("Summary");
-            entity.FreeTextAnswer = (string)content.GetValue<Lstring>("FreeTextAnswer");
+            entity.Summary = content.GetValue<Lstring>("Summary");
+            entity.FreeTextAnswer = content.GetValue<Lstring>("FreeTextAnswer");
             entity.IsMultipleChoice = content.GetValue<bool>("IsMultipleChoice");
             entity.Order = Convert.ToInt32(content.GetValue<decimal>("Order"));
             // Points is read as a non-nullable decimal, so this field is expected to be set.
@@ -22,7 +22,7 @@ namespace Zalrivel.Sitefinity.LMS.Data.Factories
             // Stays null until the question has been scored, which lets "not graded" be told apart
             // from a score of zero.
             entity.PointsEarned = content.GetValue<decimal?>("PointsEarned");
-            entity.ActualAnswer = (string)content.GetValue<Lstring>("ActualAnswer");
+            entity.ActualAnswer = content.GetValue<Lstring>("ActualAnswer");
         }
     }
 }

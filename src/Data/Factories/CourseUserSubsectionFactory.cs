@@ -13,7 +13,7 @@ namespace Zalrivel.Sitefinity.LMS.Data.Factories
     {
         protected override void LoadFields(CourseUserSubsection entity, IDynamicContentWrapper content)
         {
-            entity.Content = (string)content.GetValue<Lstring>("Content");
+            entity.Content = content.GetValue<Lstring>("Content");
             entity.Completed = content.GetValue<bool>("Completed");
             entity.Order = Convert.ToInt32(content.GetValue<decimal>("Order"));
             // Kept nullable, so a subsection that is not yet finished has no completion time.

@@ -13,7 +13,7 @@ namespace Zalrivel.Sitefinity.LMS.Data.Factories
     {
         protected override void LoadFields(LearningPackageContentPage entity, IDynamicContentWrapper content)
         {
-            entity.Content = (string)content.GetValue<Lstring>("Content");
+            entity.Content = content.GetValue<Lstring>("Content");
             // Order is rounded to the nearest even int; values outside the int range throw.
             entity.Order = Convert.ToInt32(content.GetValue<decimal>("Order"));
         }

@@ -12,8 +12,7 @@ namespace Zalrivel.Sitefinity.LMS.Data.Factories
     {
         protected override void LoadFields(LearningPackage entity, IDynamicContentWrapper content)
         {
-            // The cast turns the localized Lstring value into a plain string.
-            entity.LearningObjective = (string)content.GetValue<Lstring>("LearningObjective");
+            entity.LearningObjective = content.GetValue<Lstring>("LearningObjective");
         }
     }
 }

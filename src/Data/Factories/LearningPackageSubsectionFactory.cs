@@ -13,7 +13,7 @@ namespace Zalrivel.Sitefinity.LMS.Data.Factories
     {
         protected override void LoadFields(LearningPackageSubsection entity, IDynamicContentWrapper content)
         {
-            entity.Content = (string)content.GetValue<Lstring>("Content");
+            entity.Content = content.GetValue<Lstring>("Content");
             entity.Order = Convert.ToInt32(content.GetValue<decimal>("Order"));
             // A nullable decimal, so a missing count stays null instead of turning into zero.
             var practiceTestGroupsToUse = content.GetValue<decimal?>("PracticeTestGroupsToUse");

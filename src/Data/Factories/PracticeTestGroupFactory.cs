@@ -14,8 +14,7 @@ namespace Zalrivel.Sitefinity.LMS.Data.Factories
         protected override void LoadFields(PracticeTestGroup entity, IDynamicContentWrapper content)
         {
             entity.RandomQuestionOrder = content.GetValue<bool>("RandomQuestionOrder");
-            // The explicit cast turns the localized Lstring into a plain string.
-            entity.GroupContent = (string)content.GetValue<Lstring>("GroupContent");
+            entity.GroupContent = content.GetValue<Lstring>("GroupContent");
             var numberOfQuestionsToUse = content.GetValue<decimal?>("NumberOfQuestionsToUse");
             // Null means no question count is set; 1.5 rounds to 2 because rounding goes to the
             // even number.

@@ -22,7 +22,9 @@ using Telerik.Sitefinity.Mvc;
 using Telerik.Sitefinity.Mvc.ActionFilters;
 using Zalrivel.Sitefinity.Utils.Data;
 
-namespace Zalrivel.Sitefinity.LMS.Mvc.Controllers { [HttpStatusCodeFilter]
+namespace Zalrivel.Sitefinity.LMS.Mvc.Controllers
+{
+    [HttpStatusCodeFilter]
     [ControllerToolboxItem(Name = "ZalrivelLMS", Title = "Zalrivel LMS", SectionName = "Zalrivel LMS")]
     public class LMSController : Controller
     {
@@ -200,7 +202,6 @@ namespace Zalrivel.Sitefinity.LMS.Mvc.Controllers { [HttpStatusCodeFilter]
 
                     DirectionalNavigationItem routeDirectionalItem = _courseManager.GetDirectionalNavigation(course, courseUserSectionId, courseUserSubsectionId, courseUserContentPageId);
 
-                    bool HideBottomCourseNavigation = _appSettings.HideBottomCourseNavigation;
                     CourseModel model = new CourseModel()
                     {
                         Course = course,
@@ -211,7 +212,7 @@ namespace Zalrivel.Sitefinity.LMS.Mvc.Controllers { [HttpStatusCodeFilter]
                         CourseUserSubsectionId = courseUserSubsectionId,
                         CourseUserContentPageId = courseUserContentPageId,
                         Done = done,
-                        HideBottomNavigationBar = HideBottomCourseNavigation
+                        HideBottomNavigationBar = _appSettings.HideBottomCourseNavigation
                     };
 
                     if (courseUserContentPageId != null)
@@ -671,7 +672,7 @@ namespace Zalrivel.Sitefinity.LMS.Mvc.Controllers { [HttpStatusCodeFilter]
                     return this.HttpNotFound();
                 }
 
-                // If the status/email llink is clicked, we may not have a session, so just change the course user.
+                // If the status/email link is clicked, we may not have a session, so just change the course user.
                 // (So we don't have to make the user login.)
 
                 if (courseUserId != null)
